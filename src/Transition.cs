@@ -254,8 +254,8 @@ namespace FenriVia.Controls {
     }
 
     /// <summary>
-    /// True except while UpdateSource assigns State, so the State callback can tell its own
-    /// assignment from an outside one.
+    /// True except while UpdateSource or Swap assigns State, so the State callback can tell their
+    /// own assignment from an outside one, which Swap flips back.
     /// </summary>
     private bool changeStateFromUI = true;
 
@@ -325,8 +325,12 @@ namespace FenriVia.Controls {
     /// Swaps this instance.
     /// </summary>
     private void Swap() {
-      if (ChangeStateFromUI)
+      if (ChangeStateFromUI) {
+        // Cleared so that the State callback this assignment fires does not swap again.
+        ChangeStateFromUI = false;
         State = State == TransitionStates.A ? TransitionStates.B : TransitionStates.A;
+        ChangeStateFromUI = true;
+      }
     }
 
     /// <summary>
