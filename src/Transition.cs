@@ -282,18 +282,18 @@ namespace FenriVia.Controls {
       // Type leaves every display property and State unchanged.
       object anotherDisplay = null;
       if (Source is ITransitionListItem) {
-        var view = Source as ITransitionListItem;
+        var item = Source as ITransitionListItem;
         // A Dictionary throws on a null key, so an item's Name must not be null. A cached view
         // wins over Type, so a later item with the same Name but another Type gets the first view.
-        if (viewMap.ContainsKey(view.Name))
-          anotherDisplay = viewMap[view.Name];
+        if (viewMap.ContainsKey(item.Name))
+          anotherDisplay = viewMap[item.Name];
         else
-          if (view.Type != null) {
+          if (item.Type != null) {
             // Calls a constructor taking no arguments. If that constructor throws, the Source
             // change throws and nothing is cached.
-            anotherDisplay = view.Type.InvokeMember(null, System.Reflection.BindingFlags.CreateInstance, null, null, null);
+            anotherDisplay = item.Type.InvokeMember(null, System.Reflection.BindingFlags.CreateInstance, null, null, null);
             if (anotherDisplay != null)
-              viewMap.Add(view.Name, anotherDisplay);
+              viewMap.Add(item.Name, anotherDisplay);
           }
       }
       if (anotherDisplay != null) {
