@@ -390,7 +390,7 @@ namespace FenriVia.Controls {
       Storyboard.SetTarget(objAnimeA, ContentA);
       Storyboard.SetTargetProperty(objAnimeA, new PropertyPath("Visibility"));
       objAnimeA.Duration = slideTime;
-      DiscreteObjectKeyFrame keyframeA = new DiscreteObjectKeyFrame(Visibility.Visible, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.0d)));
+      DiscreteObjectKeyFrame keyframeA = new DiscreteObjectKeyFrame(Visibility.Visible, KeyTime.FromTimeSpan(TimeSpan.Zero));
       objAnimeA.KeyFrames.Add(keyframeA);
       objAnimeA.FillBehavior = FillBehavior.Stop;
 
@@ -398,7 +398,7 @@ namespace FenriVia.Controls {
       Storyboard.SetTarget(objAnimeB, ContentB);
       Storyboard.SetTargetProperty(objAnimeB, new PropertyPath("Visibility"));
       objAnimeB.Duration = slideTime;
-      DiscreteObjectKeyFrame keyframeB = new DiscreteObjectKeyFrame(Visibility.Visible, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.0d)));
+      DiscreteObjectKeyFrame keyframeB = new DiscreteObjectKeyFrame(Visibility.Visible, KeyTime.FromTimeSpan(TimeSpan.Zero));
       objAnimeB.KeyFrames.Add(keyframeB);
       objAnimeB.FillBehavior = FillBehavior.Stop;
 
